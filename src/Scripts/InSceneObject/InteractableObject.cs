@@ -90,6 +90,9 @@ public class InteractableObject : NetworkBehaviour, IInteractable
     {
         currentHp -= amount;
 
+        if (visual != null)
+            visual.UpdateVisual(currentHp, objectData.maxHitPoints);
+
         if(currentHp <= 0)
         {
             DropLoot();
