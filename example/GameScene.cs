@@ -45,9 +45,7 @@ public class GameScene
         player.AddComponent<NetworkObject>();
         player.AddComponent<Collider2D>();
         controller = player.AddComponent<PlayerController>();
-        controller.topPart = Part();
-        controller.bottomPart = Part();
-        controller.toolPart = Part();
+        (controller.topPart, controller.bottomPart, controller.toolPart) = (Part(), Part(), Part());
         player.AddComponent<PlayerMovement>().entityCore = playerData;
         inventory = player.AddComponent<InventoryManager>();
         inventory.AddItem(axe, 1);
@@ -65,7 +63,7 @@ public class GameScene
 
     public static GameObject FadePart(GameObject worldObject) => worldObject.GetComponent<InteractableVisual>().FadePart;
 
-    // Aims at the target and clicks with the item in the slot, then plays the frames of the tool's animation
+    // Clicks the target with the item in the slot, then plays the tool's animation
     public void Click(GameObject target, int slot)
     {
         inventory.selectedSlot = slot;

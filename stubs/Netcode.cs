@@ -1,5 +1,4 @@
-// Stand-in for Unity Netcode for GameObjects, not the real package: one process is the host, the server
-// and the one local client (id 0); a [ServerRpc] or [ClientRpc] method is a plain call.
+// Stand-in for Netcode for GameObjects, not the package: one process is the host (server and client 0); RPCs are plain calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,8 +14,7 @@ public enum NetworkVariableWritePermission { Server, Owner }
 public class NetworkManager : MonoBehaviour
 {
     public static NetworkManager Singleton { get; private set; }
-    public bool IsServer { get; private set; }
-    public bool IsListening { get; private set; }
+    public bool IsServer, IsListening;
     public ulong LocalClientId => 0;
 
     public bool StartHost()

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, not Unity: only what the game scripts call. One scene, no physics or rendering;
-// the host fills fields, sets Input, sends contacts with SendMessage and plays frames with Engine.RunFrame.
+// Stand-in for the Unity engine, not Unity: only what the game scripts call. One scene, no physics or rendering.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,8 +13,7 @@ public class Object
     internal bool destroyed;
     public string name;
 
-    internal virtual bool Alive => !destroyed;
-    public static implicit operator bool(Object o) => o != null && o.Alive;
+    public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
     public static GameObject Instantiate(GameObject prefab, Vector3 position, Quaternion rotation)
     {
@@ -29,7 +27,7 @@ public class Object
     public static void Destroy(Object o)
     {
         o.destroyed = true;
-        scene.Remove(o as GameObject);
+        if (o is GameObject go && scene.Remove(go)) go.components.ForEach(c => c.destroyed = true);
     }
 
     public static T[] FindObjectsOfType<T>() => scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().ToArray();
@@ -66,8 +64,6 @@ public class GameObject : Object
     }
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-    public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
-    public bool CompareTag(string value) => tag == value;
     public void SendMessage(string methodName, object value) => components.ToList().ForEach(c => c.Call(methodName, value));
 }
 
@@ -79,11 +75,10 @@ public class Component : Object
     internal bool started;
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
-    internal override bool Alive => !destroyed && gameObject.Alive;
 
     public T GetComponent<T>() => gameObject.GetComponent<T>();
-    public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
-    public bool CompareTag(string value) => gameObject.CompareTag(value);
+    public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
+    public bool CompareTag(string value) => gameObject.tag == value;
 
     internal void Wake()
     {
@@ -186,8 +181,8 @@ public static class Random
     {
         get
         {
-            float angle = random.NextSingle() * 2f * MathF.PI;
-            return new Vector2(MathF.Cos(angle), MathF.Sin(angle)) * MathF.Sqrt(random.NextSingle());
+            var (sin, cos) = MathF.SinCos(random.NextSingle() * 2f * MathF.PI);
+            return new Vector2(cos, sin) * MathF.Sqrt(random.NextSingle());
         }
     }
 }
@@ -209,7 +204,7 @@ public class Collider2D : Behaviour { }
 public class SpriteRenderer : Component
 {
     public Sprite sprite;
-    public Color color = new(1f, 1f, 1f, 1f);
+    public Color color = new() { r = 1f, g = 1f, b = 1f, a = 1f };
 }
 
 public class Animator : Behaviour
@@ -226,7 +221,6 @@ public class Animator : Behaviour
 public struct Color
 {
     public float r, g, b, a;
-    public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
 }
 
 public struct Vector2
