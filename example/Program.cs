@@ -30,7 +30,7 @@ public static class Program
         Input.axes = new Vector2(-1f, 0f);
         while (player.transform.position.x > scene.rock.transform.position.x) Engine.RunFrame();
         fade.gameObject.SendMessage("OnTriggerEnter2D", scene.PlayerCollider);
-        Console.WriteLine($"Walks behind the rock to {player.transform.position}: its alpha {fade.color.a}");
+        Console.WriteLine($"Walks behind the rock: its alpha {fade.color.a}");
         fade.gameObject.SendMessage("OnTriggerExit2D", scene.PlayerCollider);
         Console.WriteLine($"Walks out again: its alpha {fade.color.a}");
     }

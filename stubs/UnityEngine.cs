@@ -146,7 +146,6 @@ public static class Engine
         Object.scene.Clear();
         coroutines.Clear();
         Time.time = 0f;
-        Input.mouseButtonDown = false;
         Input.axes = default;
     }
 }

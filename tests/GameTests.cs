@@ -28,7 +28,7 @@ public class GameTests
     public void AxeClickHitsTreeAnimatesPartsAndLocksMovement()
     {
         var player = scene.player.transform;
-        player.position = new Vector3(0.5f, -1f, 0f);
+        player.position = new Vector3(0.5f, -0.5f, 0f);
         Input.mousePosition = scene.tree.transform.position;
         Input.mouseButtonDown = true;
         Engine.RunFrame();
@@ -36,7 +36,7 @@ public class GameTests
         for (int frame = 1; frame < 9; frame++)
         {
             Engine.RunFrame();
-            if (frame == 4) Assert.Equal(-1f, player.position.y);
+            if (frame == 4) Assert.Equal(-0.5f, player.position.y);
         }
         float y = player.position.y;
         Engine.RunFrame();
@@ -45,7 +45,11 @@ public class GameTests
         var c = scene.controller;
         Assert.True(c.topPart.GetBool("UseTool") && c.bottomPart.GetBool("UseTool") && c.toolPart.GetBool("Chop"));
         foreach (var part in new[] { c.topPart, c.bottomPart, c.toolPart })
-            Assert.Equal(1.414f, part.GetFloat("MouseHorizontal") + part.GetFloat("MouseVertical"), 3);
+        {
+            Assert.Equal(0.894f, part.GetFloat("MouseHorizontal"), 3);
+            Assert.Equal(0.447f, part.GetFloat("MouseVertical"), 3);
+        }
+        Input.axes = default;
         Assert.True(scene.tree);
         scene.Click(scene.tree, 0);
         Assert.False(scene.tree);
