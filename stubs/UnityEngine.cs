@@ -37,7 +37,7 @@ public class GameObject : Object
 {
     internal readonly List<Component> components = new();
     public Transform transform = new();
-    public string tag = "Untagged";
+    public string tag;
     public bool activeSelf { get; internal set; } = true;
 
     public GameObject(string name)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,6 +59,9 @@ public class GameTests
     {
         var log = new System.IO.StringWriter();
         System.Console.SetOut(log);
+        scene.treeData.destructible = false;
+        Assert.Empty(FellTree());
+        scene.treeData.destructible = true;
         var drops = FellTree();
         Assert.Equal(new[] { ("item_wood", 3), ("item_wood", 2) }, drops.Select(d => (d.ItemCode.Value.ToString(), d.Quantity.Value)));
         Assert.All(drops, d => Assert.InRange(Vector2.Distance(d.transform.position, new Vector2(1.5f, 0f)), 0f, 1.9f));
@@ -109,9 +111,9 @@ public class GameTests
         var recipe = ScriptableObject.CreateInstance<CraftSO>();
         recipe.ingredients.Add(new CraftSO.Ingredient { item = scene.wood, quantity = 2 });
         recipe.ingredients.Add(new CraftSO.Ingredient { item = scene.stone });
-        Assert.True(recipe.CanCraft(new Dictionary<ItemSO, int> { [scene.wood] = 2, [scene.stone] = 1 }));
-        Assert.False(recipe.CanCraft(new Dictionary<ItemSO, int> { [scene.wood] = 1, [scene.stone] = 1 }));
-        Assert.False(recipe.CanCraft(new Dictionary<ItemSO, int> { [scene.wood] = 2 }));
+        Assert.True(recipe.CanCraft(new() { [scene.wood] = 2, [scene.stone] = 1 }));
+        Assert.False(recipe.CanCraft(new() { [scene.wood] = 1, [scene.stone] = 1 }));
+        Assert.False(recipe.CanCraft(new() { [scene.wood] = 2 }));
     }
 
     [Fact]

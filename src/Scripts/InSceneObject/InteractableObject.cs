@@ -93,7 +93,7 @@ public class InteractableObject : NetworkBehaviour, IInteractable
         if (visual != null)
             visual.UpdateVisual(currentHp, objectData.maxHitPoints);
 
-        if(currentHp <= 0)
+        if(currentHp <= 0 && objectData.destructible)
         {
             DropLoot();
         }
