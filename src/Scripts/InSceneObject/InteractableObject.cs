@@ -64,12 +64,9 @@ public class InteractableObject : NetworkBehaviour, IInteractable
         {
             foreach (var drop in objectData.dropItems)
             {
-                var lootItem = drop.item;
-                int amountToDrop = drop.amount;
-
                 DropItemServerRpc(
-                    lootItem.objectID,
-                    amountToDrop,
+                    drop.item.objectID,
+                    drop.amount,
                     transform.position
                 );
             }
